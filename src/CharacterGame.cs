@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Adds no members, so it behaves exactly like CharacterScript.
+/// </summary>
+public class CharacterGame : CharacterScript
+{
+
+}
