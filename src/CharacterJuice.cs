@@ -20,7 +20,7 @@ public class CharacterJuice : CharacterScript
         bool handled = false;
 
         // Before elec off
-        if(UnityQuest.E.Script.m_progress < QuestScript.eProgressStage.ElecOff)
+        if(UnityQuest.E.Script.m_progress < eProgress.PowerOff)
         {
             // Once this flag has been used before ElecOff, clicks in this stage skip the other
             // branches and go to the general talk.
@@ -45,7 +45,7 @@ public class CharacterJuice : CharacterScript
             }
         }
         // At elec off until visit slack
-        else if(UnityQuest.E.Script.m_progress < QuestScript.eProgressStage.SlackVisited && SystemQuest.FirstOccurance("JuiceElecOff"))
+        else if(UnityQuest.E.Script.m_progress < eProgress.SlackbodAlive && SystemQuest.FirstOccurance("JuiceElecOff"))
         {
             // Because && short-circuits, FirstOccurance is evaluated only when progress is between
             // ElecOff and SlackVisited.
@@ -58,7 +58,7 @@ public class CharacterJuice : CharacterScript
             yield return UnityQuest.C.Juice.Say("Go right ahead", 37);
         }
         // After visiting slack
-        else if(UnityQuest.E.Script.m_progress >= QuestScript.eProgressStage.SlackVisited && SystemQuest.FirstOccurance("JuiceSlackAlive"))
+        else if(UnityQuest.E.Script.m_progress >= eProgress.SlackbodAlive && SystemQuest.FirstOccurance("JuiceSlackAlive"))
         {
             // Unlike the other scenes, there is no walk-to here, so Jon shouts from where he
             // stands.

@@ -4,6 +4,22 @@ using System.Collections.Generic;
 using UnityQuest;
 using UnityEngine;
 
+public enum eProgress
+{
+	Start,
+	ConversationWithJuice,
+	PowerOff,
+	LightsOut = PowerOff,
+	JonSprintedAcrossCrimeScene = PowerOff,
+	StentReplacedWithSign,
+	SignPlaced = StentReplacedWithSign,
+	DoorProppedOpen,
+	SlackbodAlive,
+	Slackbod = SlackbodAlive,
+	FoundAxe,
+	JuiceDeadDead
+}
+
 /// <summary>
 /// Game-wide state and the default replies for clicks that scene scripts leave unhandled.
 /// </summary>

@@ -1104,7 +1104,7 @@ public class RoomOffice : RoomScript {
 			E.Script.HighlightInventory();
 		} else {
 			// Any item other than the axe uses the shared unhandled-item response.
-			E.Script.UnhandledUseInv(hotspot, item);
+			yield return E.Script.UnhandledUseInv(hotspot, item);
 		}
 	}
 
