@@ -41,7 +41,7 @@ namespace UnityEngine
 		public static bool isEditor { get { return false; } }
 		/// <summary>Stand-in only: set when the game has called Quit; the host then stops.</summary>
 		public static bool hasQuit { get { return s_quit; } }
-		public static string persistentDataPath { get; set; } = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UnityQuestGame");
+		public static string persistentDataPath { get; set; } = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "UnityQuestGame");
 
 		public static void Quit() { s_quit = true; }
 

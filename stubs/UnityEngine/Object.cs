@@ -111,6 +111,8 @@ namespace UnityEngine
 			}
 		}
 
+		public static GameObject Find(string name) { return Engine.s_objects.Find(o => o.name == name && o.activeInHierarchy); }
+
 		public Transform transform { get { return (Transform)m_components[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_active; } }

@@ -410,11 +410,11 @@ public class SystemQuest : Singleton<SystemQuest>
 	public static QuestSettings GetSettings() { return Get.m_settings; }
 	public static GameObject GetSpawnablePrefab(string name) { return Get.m_spawnables[name]; }
 
-	/// <summary>The visible, clickable things of the current room: characters but the player, then hotspots, then props.</summary>
+	/// <summary>The visible, clickable things of the current room: characters, then hotspots, then props.</summary>
 	public static IEnumerable<QuestObject> GetClickables()
 	{
 		var quest = Get;
-		return quest.m_characters.Values.Where(c => c != quest.m_player && c.m_room == quest.m_current.ShortName).Cast<QuestObject>()
+		return quest.m_characters.Values.Where(c => c.m_room == quest.m_current.ShortName).Cast<QuestObject>()
 			.Concat(quest.m_current.m_hotspots.Values).Concat(quest.m_current.m_props.Values)
 			.Where(o => o.m_visible && o.m_clickable && o.m_instance.gameObject.activeInHierarchy);
 	}
