@@ -358,6 +358,7 @@ public class StoryTests : GameTest
 		var lines = Play("use Matchbook on Darkness");
 		Assert.Equal(eProgress.JuiceDeadDead, E.Script.m_progress);
 		Before(lines, "Juice: Thirsty...", "Things had gotten real dank, real fast");
+		Before(lines, "[stop MusicAmbientCriminalLow]", "== CrimeScene ==");
 		Before(lines, "Jon: Well, another case successfully wrapped up!", "== DrinkJuice ==");
 		Assert.True(Player.Ended);
 	}
