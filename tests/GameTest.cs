@@ -10,13 +10,18 @@ using Xunit;
 /// Boots the game through the console player and sends it commands, as a player would. Each test
 /// gets saves of its own, away from the user's.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : System.IDisposable
 {
 	protected ConsolePlayer Player;
 
 	protected GameTest()
 	{
 		Application.persistentDataPath = Directory.CreateTempSubdirectory("quest-tests").FullName;
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	/// <summary>Boots in the room (or the first room), plays the commands, and gives back every line printed.</summary>
