@@ -32,9 +32,10 @@ public abstract class GameTest : System.IDisposable
 		return Player.Lines.ToList();
 	}
 
+	/// <summary>Plays the commands and gives back the lines they printed, less the crime scene's random sparks.</summary>
 	protected List<string> Play(params string[] commands)
 	{
-		return commands.SelectMany(command => Player.Run(command)).ToList();
+		return commands.SelectMany(command => Player.Run(command)).Where(line => line != "[sound Zap]").ToList();
 	}
 
 	protected static string[] Then(string[] before, params string[] after)

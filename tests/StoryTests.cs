@@ -63,25 +63,31 @@ public class StoryTests : GameTest
 	}
 
 	[Theory]
-	[InlineData("look DeskName", "Jon: I bought this as a present for D.I. Stent one time")]
-	[InlineData("use Desk", "Jon: Ain't been able to get into my desk since I glued the drawers shut")]
-	[InlineData("look DeskMachine", "Jon: It makes breakfast pastries")]
-	[InlineData("use FilingCabinets", "I preferred to keep my files scattered over the floor and desk")]
-	[InlineData("look Phone", "Cutting edge tech from neo-qubec, allowing inter-locational comms")]
-	[InlineData("use Potplant", "The synthetic plant had no need of human comfort")]
-	[InlineData("look CyborgHead", "An old slackbod head sat on the cabinet, stripped of parts")]
-	[InlineData("use Keyboard", "Jon: No time for memeing the W's now, I got a case to solve!")]
-	[InlineData("use Globe", "Casually I leaned upon the globe, fell over as it spun beneath my hand, and quickly stood up again")]
-	[InlineData("use Typewriter", "The ribbon was dry")]
-	[InlineData("look Pictures", "He offered to give me a dollar as a reward. It was at that moment when I knew I had discovered my calling")]
-	[InlineData("use Folder", "I had no use for old case files")]
-	[InlineData("use Drawers", "Jon: The drawers are just painted on dood")]
-	[InlineData("look HatRack", "From the hat rack hung my standard issue service fedora")]
-	[InlineData("look BoxB", "Boxes of old case files sat moldering on the floor")]
-	[InlineData("look Cyberjack", "Jon: My trusty Cyber-Jack. It's where I boogie-board the meme waves!")]
-	public void OfficeSceneryAnswers(string command, string line)
+	[InlineData("Office", "look DeskName", "Jon: I bought this as a present for D.I. Stent one time")]
+	[InlineData("Office", "use Desk", "Jon: Ain't been able to get into my desk since I glued the drawers shut")]
+	[InlineData("Office", "look DeskMachine", "Jon: It makes breakfast pastries")]
+	[InlineData("Office", "use FilingCabinets", "I preferred to keep my files scattered over the floor and desk")]
+	[InlineData("Office", "look Phone", "Cutting edge tech from neo-qubec, allowing inter-locational comms")]
+	[InlineData("Office", "use Potplant", "The synthetic plant had no need of human comfort")]
+	[InlineData("Office", "look CyborgHead", "An old slackbod head sat on the cabinet, stripped of parts")]
+	[InlineData("Office", "use Keyboard", "Jon: No time for memeing the W's now, I got a case to solve!")]
+	[InlineData("Office", "use Globe", "Casually I leaned upon the globe, fell over as it spun beneath my hand, and quickly stood up again")]
+	[InlineData("Office", "use Typewriter", "The ribbon was dry")]
+	[InlineData("Office", "look Pictures", "He offered to give me a dollar as a reward. It was at that moment when I knew I had discovered my calling")]
+	[InlineData("Office", "use Folder", "I had no use for old case files")]
+	[InlineData("Office", "use Drawers", "Jon: The drawers are just painted on dood")]
+	[InlineData("Office", "look HatRack", "From the hat rack hung my standard issue service fedora")]
+	[InlineData("Office", "look BoxB", "Boxes of old case files sat moldering on the floor")]
+	[InlineData("Office", "look Cyberjack", "Jon: My trusty Cyber-Jack. It's where I boogie-board the meme waves!")]
+	[InlineData("RiftZone", "look Poster", "Faded poster for Nu-mod outfit 'Louie D and the Weatheralls'")]
+	[InlineData("RiftZone", "use Door", "Jon: No way am I getting in there")]
+	[InlineData("RiftZone", "use Drone", "Jon: Looks like it's been stripped of parts already")]
+	[InlineData("RiftZone", "use Light", "Jon: Can't reach")]
+	[InlineData("RiftZone", "look Taxi", "Travelling by hover-taxi was quicker than by hover-bike, and didn't require you to tuck your pants into your sock to avoid getting hover-bike-chain grease on your leg")]
+	[InlineData("RiftZone", "use Tape2", "Stent: Delilah's beard Murphy! Leave that alone!")]
+	public void SceneryAnswers(string room, string command, string line)
 	{
-		Boot("Office");
+		Boot(room);
 		Assert.Contains(line, Play(command));
 	}
 
@@ -162,19 +168,6 @@ public class StoryTests : GameTest
 		lines = Play("use Window");
 		Assert.Contains("[sound TaxiEnter]", lines);
 		Assert.DoesNotContain("Stepping out onto the window sill, I hailed a hover-taxi, because it's the future", lines);
-	}
-
-	[Theory]
-	[InlineData("look Poster", "Faded poster for Nu-mod outfit 'Louie D and the Weatheralls'")]
-	[InlineData("use Door", "Jon: No way am I getting in there")]
-	[InlineData("use Drone", "Jon: Looks like it's been stripped of parts already")]
-	[InlineData("use Light", "Jon: Can't reach")]
-	[InlineData("look Taxi", "Travelling by hover-taxi was quicker than by hover-bike, and didn't require you to tuck your pants into your sock to avoid getting hover-bike-chain grease on your leg")]
-	[InlineData("use Tape2", "Stent: Delilah's beard Murphy! Leave that alone!")]
-	public void RiftZoneSceneryAnswers(string command, string line)
-	{
-		Boot("RiftZone");
-		Assert.Contains(line, Play(command));
 	}
 
 	[Fact]
