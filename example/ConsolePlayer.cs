@@ -67,9 +67,10 @@ public class ConsolePlayer
 			case "show": Show(); break;
 			case "look": Click(words[1], true); break;
 			case "use":
-				if (words.Length == 4 && words[2] == "on")
+				if (words.Length == 4 && words[2] == "on" && !ClickItem(words[1], false))
 				{
-					ClickItem(words[1], false);
+					Print("You don't have " + words[1]);
+					break;
 				}
 				Click(words.Last(), false);
 				break;

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Tab, S, Escape, Return, Space }
+	public enum KeyCode { None, Tab, S }
 
 	public static class Input
 	{

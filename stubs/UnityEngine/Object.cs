@@ -123,14 +123,7 @@ namespace UnityEngine
 			if (m_active != value)
 			{
 				m_active = value;
-				if (value)
-				{
-					Enter();
-				}
-				else
-				{
-					Notify("OnDisable");
-				}
+				Enter();
 			}
 		}
 
@@ -189,21 +182,6 @@ namespace UnityEngine
 			foreach (var child in transform.m_children.ToArray())
 			{
 				child.gameObject.Enter();
-			}
-		}
-
-		void Notify(string message)
-		{
-			foreach (var component in m_components.ToArray())
-			{
-				if (component is Behaviour && ((Behaviour)component).enabled)
-				{
-					Engine.Send(component, message);
-				}
-			}
-			foreach (var child in transform.m_children)
-			{
-				child.gameObject.Notify(message);
 			}
 		}
 
@@ -319,9 +297,9 @@ namespace UnityEngine
 				if (m_enabled != value)
 				{
 					m_enabled = value;
-					if (m_awake && gameObject.activeInHierarchy)
+					if (value && m_awake && gameObject.activeInHierarchy)
 					{
-						Engine.Send(this, value ? "OnEnable" : "OnDisable");
+						Engine.Send(this, "OnEnable");
 					}
 				}
 			}

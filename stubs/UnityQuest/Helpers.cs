@@ -103,11 +103,8 @@ public static class SystemTime
 
 public class BitMaskAttribute : PropertyAttribute
 {
-	public Type propType;
-
 	public BitMaskAttribute(Type type)
 	{
-		propType = type;
 	}
 }
 
