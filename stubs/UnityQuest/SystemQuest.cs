@@ -308,9 +308,7 @@ public class SystemQuest : Singleton<SystemQuest>
 		{
 			method += thing.ClickableType == eClickable.Inventory ? "Inventory" : thing.ClickableType + thing.ScriptName;
 		}
-		var script = ((QuestObject)thing).m_script;
-		var handler = script == null ? null : script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		return handler != null ? (IEnumerator)handler.Invoke(script, args) : (IEnumerator)Call(Get.m_globalScript, "Unhandled" + verb, new object[] { thing }.Concat(item).ToArray());
+		return (IEnumerator)(Call(((QuestObject)thing).m_script, method, args) ?? Call(Get.m_globalScript, "Unhandled" + verb, new object[] { thing }.Concat(item).ToArray()));
 	}
 
 	// The host's mouse: what it is over, and its clicks.
