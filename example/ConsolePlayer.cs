@@ -65,7 +65,7 @@ public class ConsolePlayer
 		{
 			case null: break;
 			case "show": Show(); break;
-			case "look": Click(words[1], true); break;
+			case "look" when words.Length > 1: Click(words[1], true); break;
 			case "use":
 				if (words.Length == 4 && words[2] == "on" && !ClickItem(words[1], false))
 				{
@@ -74,10 +74,10 @@ public class ConsolePlayer
 				}
 				Click(words.Last(), false);
 				break;
-			case "walk": SystemQuest.ClickFloor(new Vector2(Number(words[1]), Number(words[2]))); break;
+			case "walk" when Numbers(words, 2): SystemQuest.ClickFloor(new Vector2(Number(words[1]), Number(words[2]))); break;
 			case "hover": SystemQuest.SetMouseOver(words.Length > 1 ? Find(words[1]) : null); break;
-			case "key": Engine.HoldKeys(words[1].Split('+').Select(Enum.Parse<KeyCode>).ToArray()); break;
-			case "wait":
+			case "key" when words.Length > 1 && words[1].Split('+').All(key => Enum.TryParse<KeyCode>(key, out _)): Engine.HoldKeys(words[1].Split('+').Select(Enum.Parse<KeyCode>).ToArray()); break;
+			case "wait" when Numbers(words, 1):
 				for (var end = Time.time + Number(words[1]); Time.time < end && !Ended;)
 				{
 					Engine.Frame();
@@ -103,6 +103,12 @@ public class ConsolePlayer
 	static float Number(string text)
 	{
 		return float.Parse(text, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>True when the command has the count of numbers it needs after its name.</summary>
+	static bool Numbers(string[] words, int count)
+	{
+		return words.Length > count && words.Skip(1).Take(count).All(word => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out _));
 	}
 
 	void Print(string line)

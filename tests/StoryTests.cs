@@ -373,12 +373,12 @@ public class StoryTests : GameTest
 	public void UnhandledRepliesFromTheGlobalScript()
 	{
 		Boot("TitlePC");
-		Assert.Empty(Play("look Eyes"));
-		Boot(null, ToCrimeScene);
-		Assert.Single(Play("use ZoneBlood"), l => new[] { "Jon: It's the future god-dammit! I don't have time for that!", "Jon: LOL I'm not touching it!", "Jon: Yeah nah", "Jon: Nah" }.Contains(l));
-		Assert.Single(Play("look ZoneBlood"), l => new[] { "Jon: Nuffin' special", "Jon: Eh, it is what it is", "Jon: It's some sort of futurey cyberpunk thing I guess", "Jon: Don't know what to say about it" }.Contains(l));
+		Assert.Empty(Play("look BtnStart"));
+		Boot(null, ToRiftZone);
+		Assert.Single(Play("use Skyline"), l => new[] { "Jon: It's the future god-dammit! I don't have time for that!", "Jon: LOL I'm not touching it!", "Jon: Yeah nah", "Jon: Nah" }.Contains(l));
+		Assert.Single(Play("look Powerboard"), l => new[] { "Jon: Nuffin' special", "Jon: Eh, it is what it is", "Jon: It's some sort of futurey cyberpunk thing I guess", "Jon: Don't know what to say about it" }.Contains(l));
 		Assert.Equal(new[] { "Jon: What a zany character!" }, Play("look Jon"));
-		Play("use Axe");
+		Play("use ToCrimeScene", "use Axe");
 		Before(Play("use Axe on Juice"), "Jon: I ain't giving away my sweet axe!", "Jon: And I shouldn't go chopping on people too much");
 		Assert.Contains("Jon: Yeah nah, I don't wanna blunt up my favourite axe", Play("use Axe on Sofa"));
 		Boot(null, SlackbodAlive);
@@ -425,7 +425,7 @@ public class StoryTests : GameTest
 	{
 		Boot(null, Then(ToOffice, "use Exit", "use Note", "use Window", "use RoboDog", "use Couch", "save"));
 		Boot(null);
-		Assert.Contains("  LoadGame", Play("show"));
+		Assert.Contains("  BtnLoad", Play("show"));
 		var lines = Play("use BtnLoad");
 		Before(lines, "== Office ==", "[sound AmbientOffice]");
 		Assert.True(C.Jon.HasInventory(I.RoboDog));

@@ -27,7 +27,9 @@ public class SystemTests : GameTest
 	[Fact]
 	public void InfoBarShowsTheHoveredNameAndHidesWhileBlocked()
 	{
-		Boot("Office", "hover Globe");
+		Boot(null, ToOffice);
+		Assert.Contains("Info bar: ", Play("show"));
+		Play("hover Globe");
 		Assert.Contains("Info bar: Globe", Play("show"));
 		SystemQuest.Click(R.Current.GetHotspot("Couch"), false);
 		Engine.Frame();

@@ -96,7 +96,6 @@ namespace UnityEngine
 		internal bool m_inScene;
 		bool m_active = true;
 
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name) : this(name, true) { }
 
@@ -114,7 +113,6 @@ namespace UnityEngine
 		public static GameObject Find(string name) { return Engine.s_objects.Find(o => o.name == name && o.activeInHierarchy); }
 
 		public Transform transform { get { return (Transform)m_components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_active; } }
 		public bool activeInHierarchy { get { return m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 

@@ -42,7 +42,6 @@ public class QuestObject : IQuestClickable
 	public bool Clickable { get { return m_clickable; } set { m_clickable = value; } }
 	public string Animation { get { return m_animation; } set { m_animation = value; } }
 	public MonoBehaviour Instance { get { return m_instance; } }
-	public MonoBehaviour GetInstance() { return m_instance; }
 	public QuestScript GetScript() { return m_script; }
 
 	public Vector2 Position
@@ -256,7 +255,6 @@ public class Room
 	internal Dictionary<string, Hotspot> m_hotspots = new Dictionary<string, Hotspot>();
 	internal Dictionary<string, Prop> m_props = new Dictionary<string, Prop>();
 
-	public string ScriptName { get { return m_scriptName; } }
 	public string ShortName { get { return m_scriptName; } }
 	/// <summary>True through the whole of the first visit.</summary>
 	public bool FirstTimeVisited { get { return m_timesVisited <= 1; } }
@@ -286,7 +284,6 @@ public class Gui
 	[NonSerialized] internal QuestComponent m_instance;
 	internal bool m_visible = true;
 
-	public string ScriptName { get { return m_scriptName; } }
 	public MonoBehaviour Instance { get { return m_instance; } }
 	public MonoBehaviour GetInstance() { return m_instance; }
 

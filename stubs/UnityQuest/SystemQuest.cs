@@ -233,6 +233,7 @@ public class SystemQuest : Singleton<SystemQuest>
 			room.m_timesVisited++;
 		}
 		m_current = room;
+		m_mouseOver = null;
 		Debug.Log("== " + room.ShortName + " ==");
 		if (!restoring)
 		{
