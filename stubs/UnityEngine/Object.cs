@@ -96,7 +96,6 @@ namespace UnityEngine
 		internal bool m_inScene;
 		bool m_active = true;
 
-
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool inScene)
