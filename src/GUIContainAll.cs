@@ -38,7 +38,7 @@ public class GUIContainAll : MonoBehaviour
 				{
 					var rendererBounds = renderer.bounds;
 					rendererBounds.min = rendererBounds.min - new Vector3(m_paddingLeft, 0.0f, 0.0f);
-					rendererBounds.max = rendererBounds.max - new Vector3(m_paddingRight, 0.0f, 0.0f);
+					rendererBounds.max = rendererBounds.max + new Vector3(m_paddingRight, 0.0f, 0.0f);
 					bounds.Encapsulate(rendererBounds);
 				}
 			}
@@ -54,7 +54,7 @@ public class GUIContainAll : MonoBehaviour
 				{
 					var rendererBounds = renderer.bounds;
 					rendererBounds.min = rendererBounds.min - new Vector3(0.0f, m_paddingBottom, 0.0f);
-					rendererBounds.max = rendererBounds.max - new Vector3(0.0f, m_paddingTop, 0.0f);
+					rendererBounds.max = rendererBounds.max + new Vector3(0.0f, m_paddingTop, 0.0f);
 					bounds.Encapsulate(rendererBounds);
 				}
 			}

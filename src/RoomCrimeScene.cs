@@ -45,8 +45,8 @@ public class RoomCrimeScene : RoomScript
 			C.Jon.FaceRight();
 		}
 
-		// Past Start the sparks are gone, and walkable area 1 is used instead of the starting one.
-		if (E.Script.m_progress > eProgress.Start)
+		// From LightsOut on the sparks are gone, and walkable area 1 is used instead of the starting one.
+		if (E.Script.m_progress >= eProgress.LightsOut)
 		{
 			Prop("Zap").Visible = false;
 			Prop("ZapParticle").Visible = false;

@@ -42,7 +42,7 @@ public class RoomDrinkJuice : RoomScript
         // The pan is started as a separate coroutine so it runs alongside the fades and waits; it
         // keeps going under the next fade-out.
         R.Current.GetInstance().StartCoroutine(CoroutineLerpScene1());
-        yield return SystemQuest.FadeIn(0.1f, true);
+        yield return SystemQuest.FadeIn(0.2f, true);
         // 0.4 seconds less allows for the 0.2 fade-out and fade-in around each panel, so each one
         // takes about SCENETIME, which is 6.85 seconds.
         yield return SystemQuest.Wait(SCENETIME - 0.4f);

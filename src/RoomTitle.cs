@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Title menu. The "BtnRestart" prop starts a new game or continues, and "BtnStart" loads save slot
-/// 1.
+/// Title menu. The "BtnRestart" prop starts a new game, and "BtnStart" continues it by loading save
+/// slot 1.
 /// </summary>
 public class RoomTitle : RoomScript
 {
@@ -18,8 +18,8 @@ public class RoomTitle : RoomScript
 
         if (keyContinueExists)
         {
-            QuestScript.Prop("BtnRestart").Animation = "BtnContinue";
-            QuestScript.Prop("BtnRestart").DisplayName = "Continue Existing Game";
+            QuestScript.Prop("BtnStart").Animation = "BtnContinue";
+            QuestScript.Prop("BtnStart").DisplayName = "Continue Existing Game";
         }
         else
         {

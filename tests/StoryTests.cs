@@ -43,8 +43,8 @@ public class StoryTests : GameTest
 	{
 		Boot(null, Then(ToOffice, "use Exit", "save"));
 		var shown = Boot("Title", "show");
-		Assert.Contains("  BtnRestart (Continue Existing Game)", shown);
-		Assert.Contains("  BtnStart", shown);
+		Assert.Contains("  BtnStart (Continue Existing Game)", shown);
+		Assert.Contains("  BtnRestart", shown);
 		Assert.Contains("== Office ==", Play("use BtnStart"));
 		Assert.Equal("Door", R.Office.GetHotspot("Exit").DisplayName);
 		Play("use BtnQuit");

@@ -140,7 +140,7 @@ public class SystemTests : GameTest
 		}
 		var hidden = Art(-50, -50, 50, 50);
 		hidden.SetActive(false);
-		var box = SceneObject<GUIContainAll>(("m_containX", new[] { Art(0, 0, 3, 1), hidden }), ("m_containY", new[] { Art(0, 0, 1, 2) }), ("m_paddingLeft", 1f), ("m_paddingTop", -1f));
-		Assert.Equal(new Vector3(4, 3, 0), box.transform.localScale);
+		var box = SceneObject<GUIContainAll>(("m_containX", new[] { Art(0, 0, 3, 1), hidden }), ("m_containY", new[] { Art(0, 0, 1, 2) }), ("m_paddingLeft", 1f), ("m_paddingRight", 1f), ("m_paddingTop", 1f));
+		Assert.Equal(new Vector3(5, 3, 0), box.transform.localScale);
 	}
 }
