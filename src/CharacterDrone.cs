@@ -46,7 +46,7 @@ public class CharacterDrone : CharacterScript
             UnityQuest.C.Jon.FaceUp();
             // Only the very first outside click plays the refusal. Every later outside click tries
             // to lure the drone in.
-            if(this.m_clicksWhileOutside == 0)
+            if(m_clicksWhileOutside == 0)
             {
                 yield return UnityQuest.C.Jon.Say("Hey lil' dood, whatcha up to?", 236);
                 yield return UnityQuest.C.Drone.Say("BZZT - REPAIRS TO RESIDENTIAL SUPERSTRUTURE", 0);
@@ -98,7 +98,7 @@ public class CharacterDrone : CharacterScript
             }
             // This runs on every outside click, including the one that brings the drone in. Only
             // zero versus non-zero is ever tested.
-            this.m_clicksWhileOutside += 1;
+            m_clicksWhileOutside += 1;
         }
 
         // Handle the inside conversation

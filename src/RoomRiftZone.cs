@@ -367,7 +367,7 @@ public class RoomRiftZone : RoomScript
                                     GetSprite().transform.position;
 
                     var axeSparks = Object.Instantiate(SystemQuest.GetSpawnablePrefab("EffectAxeSparks"),
-                                                       (Vector3)jonPos, Quaternion.identity) as GameObject;
+                                                       jonPos, Quaternion.identity);
                     axeSparks.transform.localScale = new Vector3(-1, 1, 1);
                 } );
 

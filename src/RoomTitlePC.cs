@@ -20,7 +20,7 @@ public class RoomTitlePC : RoomScript
 		UnityQuest.G.Toolbar.Visible = false;
 		UnityQuest.G.Inventory.Visible = false;
 		UnityQuest.G.InfoBar.Visible = false;
-		((Component)SystemQuest.GetGui("Toolbar").GetInstance()).GetComponent<GuiToolbarComponent>().SetQuitText( "Quit" );
+		SystemQuest.GetGui("Toolbar").GetInstance().GetComponent<GuiToolbarComponent>().SetQuitText( "Quit" );
 
 		QuestScript.Prop( "Eyes" ).Visible = true;
 
@@ -98,7 +98,7 @@ public class RoomTitlePC : RoomScript
 
 			// Undoes the "Gui" cursor set on entry before the player moves into the Office.
 			UnityQuest.E.Cursor.AnimationNonClickable = "Walk";
-			((Component)SystemQuest.GetGui("Toolbar").GetInstance()).GetComponent<GuiToolbarComponent>().SetQuitText( "Quit" );
+			SystemQuest.GetGui("Toolbar").GetInstance().GetComponent<GuiToolbarComponent>().SetQuitText( "Quit" );
 			UnityQuest.C.Player.Room = "Office";
 		}
 
@@ -117,7 +117,7 @@ public class RoomTitlePC : RoomScript
 		QuestScript.Prop( "Display" ).Animation = "TitleOut";
 		yield return SystemQuest.Wait( 0.4f );
 		
-		((Component)SystemQuest.GetGui("Toolbar").GetInstance()).GetComponent<GuiToolbarComponent>().SetQuitText( "Quit" );
+		SystemQuest.GetGui("Toolbar").GetInstance().GetComponent<GuiToolbarComponent>().SetQuitText( "Quit" );
 		UnityQuest.E.Cursor.AnimationNonClickable = "Walk";
 
 		SystemQuest.RestoreSave( 1 );

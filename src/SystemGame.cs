@@ -58,7 +58,7 @@ public class SystemGame : Singleton<SystemGame>
          {
             // Viewport coordinates -1 to 2 cover a three-screen-wide area around the view, so
             // particles also spawn off-screen.
-            var clone = Instantiate(particle.m_prefab, (Vector2)m_gameCamera.ViewportToWorldPoint(new Vector2(Random.Range(-1.0f, 2.0f), Random.Range(-1.0f, 2.0f))), Quaternion.identity) as GameObject;
+            var clone = Instantiate(particle.m_prefab, (Vector2)m_gameCamera.ViewportToWorldPoint(new Vector2(Random.Range(-1.0f, 2.0f), Random.Range(-1.0f, 2.0f))), Quaternion.identity);
             // Spawned particles become children of this object and are destroyed with it.
             clone.transform.parent = transform;
             particle.m_frequency.Randomise();

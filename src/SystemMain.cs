@@ -50,7 +50,7 @@ public class SystemMain : Singleton<SystemMain>
       foreach (Component system in m_systems)
       {
          // The clones keep the prefab's name without the "(Clone)" suffix.
-         var clone = (Instantiate(system.gameObject) as GameObject).transform;
+         var clone = Instantiate(system.gameObject).transform;
          clone.name = system.name;
          clone.parent = transform;
       }
