@@ -22,7 +22,7 @@ public class CharacterJuice : CharacterScript
         // Before elec off
         if(UnityQuest.E.Script.m_progress < eProgress.PowerOff)
         {
-            // Once this flag has been used before ElecOff, clicks in this stage skip the other
+            // Once this flag has been used before PowerOff, clicks in this stage skip the other
             // branches and go to the general talk.
             if(SystemQuest.FirstOccurance("JuiceElecOn"))
             {
@@ -48,7 +48,7 @@ public class CharacterJuice : CharacterScript
         else if(UnityQuest.E.Script.m_progress < eProgress.SlackbodAlive && SystemQuest.FirstOccurance("JuiceElecOff"))
         {
             // Because && short-circuits, FirstOccurance is evaluated only when progress is between
-            // ElecOff and SlackVisited.
+            // PowerOff and SlackbodAlive.
             handled = true;
             
             yield return UnityQuest.C.Jon.WalkToClicked(forceRun:false);

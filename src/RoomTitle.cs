@@ -14,9 +14,9 @@ public class RoomTitle : RoomScript
         UnityQuest.E.Script.PlayAmbientSound("AmbientOffice");
 
         // Save slot 1 is the only slot the menu checks. Its presence decides which buttons show.
-        bool keyContinueExists = (SystemQuest.GetSaveSlotData(1) != null);
+        bool hasSave = (SystemQuest.GetSaveSlotData(1) != null);
 
-        if (keyContinueExists)
+        if (hasSave)
         {
             QuestScript.Prop("BtnStart").Animation = "BtnContinue";
             QuestScript.Prop("BtnStart").DisplayName = "Continue Existing Game";
@@ -27,8 +27,8 @@ public class RoomTitle : RoomScript
             QuestScript.Prop("BtnRestart").DisplayName = "Start New Game";
         }
         // The load button is shown and clickable only when slot 1 holds a save.
-        QuestScript.Prop("BtnStart").Clickable = keyContinueExists;
-        QuestScript.Prop("BtnStart").Visible = keyContinueExists;
+        QuestScript.Prop("BtnStart").Clickable = hasSave;
+        QuestScript.Prop("BtnStart").Visible = hasSave;
 
         // Uses the GUI cursor over non-clickable areas while in the menu. StartGame switches back
         // to the walk cursor.
@@ -47,8 +47,8 @@ public class RoomTitle : RoomScript
     {
         string hoverName = (SystemQuest.GetMouseOverClickable() == null) ? null : SystemQuest.GetMouseOverClickable().ScriptName;
 
-        bool keyExists = (SystemQuest.GetSaveSlotData(1) != null);
-        if (keyExists)
+        bool hasSave = (SystemQuest.GetSaveSlotData(1) != null);
+        if (hasSave)
         {
             QuestScript.Prop("BtnStart").Animation = (hoverName == "BtnStart") ? "BtnContinueHover": "BtnContinue";
         }
