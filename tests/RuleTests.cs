@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityQuest;
 using Xunit;
 
-/// <summary>The rules the jobs rest on.</summary>
+/// <summary>The rules the game's scripts rest on.</summary>
 public class RuleTests : GameTest
 {
 	[Fact]

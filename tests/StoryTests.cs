@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityQuest;
 using Xunit;
 
-/// <summary>The story's jobs, played through the console player from the title to the ending.</summary>
+/// <summary>The story, played through the console player from the title to the ending.</summary>
 public class StoryTests : GameTest
 {
 	[Fact]
